@@ -1,0 +1,106 @@
+using System;
+using Selmevex.Core.Framework.Documents;
+using Selmevex.Core.Framework.Formats;
+using Selmevex.Core.Framework.Kernel;
+using Selmevex.Core.Framework.Utility;
+
+namespace Selmevex.Core.Component.Cad.Implementation.Formats
+{
+	/// <summary>
+	/// XML format for geometry documents, which can upgrade parts loaded from versions before 3.1.
+	/// </summary>
+	public class CgxFileFormat : CoreXmlFormat, ICgxFileFormat, IFormat
+	{
+		public CgxFileFormat()
+			: base(typeof(CadDocument))
+		{
+		}
+
+		public override FormatId Id => FormatIds.CgxFileFormat;
+
+		public override string[] GetImportSupportedFileExtensions()
+		{
+			return new string[1] { ".cgx" };
+		}
+
+		public override string[] GetExportSupportedFileExtensions()
+		{
+			return new string[1] { ".cgx" };
+		}
+
+		public override string GetPopularName()
+		{
+			return "Selmevex Geometry";
+		}
+
+		public override uint GetFormatGroupType()
+		{
+			return 2u;
+		}
+
+		/// <summary>
+		/// Only versions below 3.1 are touched. The revision thresholds are independent, so
+		/// revision 1000 gets all three steps and revision 2500 gets only the dud-part check.
+		/// </summary>
+		public void UpgradeReallyOldDocumentIfNeeded(Version fromVersion, ICadDocument document)
+		{
+			if (fromVersion < new Version(3, 1))
+			{
+				Console.WriteLine("Upgrading really old CGX version " + fromVersion + " to new version " + ApplicationInfo.AppVersionText);
+				bool flag = fromVersion.Revision < 1293;
+				bool flag2 = fromVersion.Revision < 2143;
+				bool flag3 = fromVersion.Revision < 3153;
+				foreach (ICadPart part in document.GetProduct().Parts)
+				{
+					if (flag2)
+					{
+						foreach (ICadSharableBrepData sharableBreps in part.GetSharableBrepsForAllVariants())
+						{
+							UpgradeBrepKernelData(sharableBreps);
+						}
+					}
+					if (flag3 && part.GetSharableMesh() == null)
+					{
+						part.QuarantineDudPart();
+					}
+				}
+				// Variant keys are remapped only for revisions below 1293; newer old documents
+				// stop after the first loop.
+				if (!flag)
+				{
+					return;
+				}
+				foreach (ICadPart part3 in document.GetProduct().Parts)
+				{
+					foreach (ICadSharableMeshData sharableMeshes in part3.GetSharableMeshesForAllVariants())
+					{
+						// The active variant is reset before the lookup so that GetBrep returns
+						// the same brep for every mesh.
+						part3.ResetActiveVariantKey();
+						sharableMeshes.SourceBrepVariantKey = part3.FindVariantSlotIndex(part3.GetBrep().Id);
+					}
+				}
+			}
+		}
+
+		private static void UpgradeBrepKernelData(ICadSharableBrepData inBrepData)
+		{
+			inBrepData.GetBrepData(out var buffer, out var bufferSize);
+			// Empty brep data has nothing to convert, so it is skipped.
+			if (bufferSize <= 0)
+			{
+				return;
+			}
+			ICadKernel singletonCadKernelCreateIfNeeded = Toolkits.Kernel.GetSingletonCadKernelCreateIfNeeded();
+			IKernelPart kernelPart = singletonCadKernelCreateIfNeeded.GetFactory().CreateKernelPart(singletonCadKernelCreateIfNeeded, buffer, bufferSize, EParasolidFormatType.eBinaryFormat);
+			// The upgraded data is added back only when the kernel could build a part, and the
+			// part is deleted afterwards.
+			if (kernelPart != null)
+			{
+				byte[] array = kernelPart.UpgradeBrepData();
+				inBrepData.AddBrepData(array, array.Length);
+				kernelPart.Delete();
+			}
+		}
+	}
+}
