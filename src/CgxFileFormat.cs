@@ -74,10 +74,8 @@ namespace Selmevex.Core.Component.Cad.Implementation.Formats
 				{
 					foreach (ICadSharableMeshData sharableMeshes in part3.GetSharableMeshesForAllVariants())
 					{
-						// The active variant is reset before the lookup so that GetBrep returns
-						// the same brep for every mesh.
 						part3.ResetActiveVariantKey();
-						sharableMeshes.SourceBrepVariantKey = part3.FindVariantSlotIndex(part3.GetBrep().Id);
+						sharableMeshes.SourceBrepVariantKey = part3.FindVariantSlotIndex(part3.GetBrep(sharableMeshes.SourceBrepVariantKey).Id);
 					}
 				}
 			}

@@ -29,9 +29,9 @@ public class FormatTests
 	}
 
 	[Theory]
-	[InlineData("3.0.0.1000", "True:0 False:0,0")]
-	[InlineData("3.0.0.2500", "True:1 False:1,1")]
-	[InlineData("3.1", "False:1 False:1,1")]
+	[InlineData("3.0.0.1000", "True:0:0 False:0:0,1")]
+	[InlineData("3.0.0.2500", "True:1:0 False:1:0,1")]
+	[InlineData("3.1", "False:1:0 False:1:0,1")]
 	public void CgxDocumentComesBackAndIsUpgradedByRevision(string version, string expected)
 	{
 		CadDocument document = new CadDocument();
@@ -42,14 +42,14 @@ public class FormatTests
 			part.Breps.Add(new CadSharableBrepData { Id = 10 * meshes + 1, Data = new byte[] { 3 } });
 			for (int i = 0; i < meshes; i++)
 			{
-				part.Meshes.Add(new CadSharableMeshData { SourceBrepVariantKey = 1 });
+				part.Meshes.Add(new CadSharableMeshData { SourceBrepVariantKey = i });
 			}
 			document.Product.Parts.Add(part);
 		}
 		CgxFileFormat format = new CgxFileFormat();
 		CadDocument read = (CadDocument)SaveAndOpen(format, document);
 		format.UpgradeReallyOldDocumentIfNeeded(new Version(version), read);
-		Assert.Equal(expected, string.Join(" ", read.Product.Parts.Select(p => p.Quarantined + ":" + string.Join(",", p.Meshes.Select(m => m.SourceBrepVariantKey)))));
+		Assert.Equal(expected, string.Join(" ", read.Product.Parts.Select(p => p.Quarantined + ":" + p.ActiveVariantKey + ":" + string.Join(",", p.Meshes.Select(m => m.SourceBrepVariantKey)))));
 		Assert.Equal(new byte[] { 1, 2 }, read.Product.Parts[1].Breps[0].Data);
 	}
 

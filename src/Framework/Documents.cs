@@ -28,6 +28,8 @@ namespace Selmevex.Core.Framework.Documents
 
 		ICadSharableBrepData GetBrep();
 
+		ICadSharableBrepData GetBrep(int variantKey);
+
 		ICadSharableMeshData GetSharableMesh();
 
 		int FindVariantSlotIndex(int brepId);
@@ -51,7 +53,9 @@ namespace Selmevex.Core.Framework.Documents
 
 		public IEnumerable<ICadSharableMeshData> GetSharableMeshesForAllVariants() => Meshes;
 
-		public ICadSharableBrepData GetBrep() => Breps[ActiveVariantKey];
+		public ICadSharableBrepData GetBrep() => GetBrep(ActiveVariantKey);
+
+		public ICadSharableBrepData GetBrep(int variantKey) => Breps[variantKey];
 
 		public ICadSharableMeshData GetSharableMesh() => Meshes.ElementAtOrDefault(ActiveVariantKey);
 
