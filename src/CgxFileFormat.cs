@@ -47,26 +47,26 @@ namespace Selmevex.Core.Component.Cad.Implementation.Formats
 			if (fromVersion < new Version(3, 1))
 			{
 				Console.WriteLine("Upgrading really old CGX version " + fromVersion + " to new version " + ApplicationInfo.AppVersionText);
-				bool flag = fromVersion.Revision < 1293;
-				bool flag2 = fromVersion.Revision < 2143;
-				bool flag3 = fromVersion.Revision < 3153;
+				bool remapVariantKeys = fromVersion.Revision < 1293;
+				bool upgradeBrepData = fromVersion.Revision < 2143;
+				bool quarantineDudParts = fromVersion.Revision < 3153;
 				foreach (ICadPart part in document.GetProduct().Parts)
 				{
-					if (flag2)
+					if (upgradeBrepData)
 					{
 						foreach (ICadSharableBrepData sharableBreps in part.GetSharableBrepsForAllVariants())
 						{
 							UpgradeBrepKernelData(sharableBreps);
 						}
 					}
-					if (flag3 && part.GetSharableMesh() == null)
+					if (quarantineDudParts && part.GetSharableMesh() == null)
 					{
 						part.QuarantineDudPart();
 					}
 				}
 				// Variant keys are remapped only for revisions below 1293; newer old documents
 				// stop after the first loop.
-				if (!flag)
+				if (!remapVariantKeys)
 				{
 					return;
 				}
