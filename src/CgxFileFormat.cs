@@ -54,9 +54,9 @@ namespace Selmevex.Core.Component.Cad.Implementation.Formats
 				{
 					if (upgradeBrepData)
 					{
-						foreach (ICadSharableBrepData sharableBreps in part.GetSharableBrepsForAllVariants())
+						foreach (ICadSharableBrepData sharableBrep in part.GetSharableBrepsForAllVariants())
 						{
-							UpgradeBrepKernelData(sharableBreps);
+							UpgradeBrepKernelData(sharableBrep);
 						}
 					}
 					if (quarantineDudParts && part.GetSharableMesh() == null)
@@ -70,12 +70,12 @@ namespace Selmevex.Core.Component.Cad.Implementation.Formats
 				{
 					return;
 				}
-				foreach (ICadPart part3 in document.GetProduct().Parts)
+				foreach (ICadPart part in document.GetProduct().Parts)
 				{
-					foreach (ICadSharableMeshData sharableMeshes in part3.GetSharableMeshesForAllVariants())
+					foreach (ICadSharableMeshData sharableMesh in part.GetSharableMeshesForAllVariants())
 					{
-						part3.ResetActiveVariantKey();
-						sharableMeshes.SourceBrepVariantKey = part3.FindVariantSlotIndex(part3.GetBrep(sharableMeshes.SourceBrepVariantKey).Id);
+						part.ResetActiveVariantKey();
+						sharableMesh.SourceBrepVariantKey = part.FindVariantSlotIndex(part.GetBrep(sharableMesh.SourceBrepVariantKey).Id);
 					}
 				}
 			}
