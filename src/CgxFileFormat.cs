@@ -89,14 +89,14 @@ namespace Selmevex.Core.Component.Cad.Implementation.Formats
 			{
 				return;
 			}
-			ICadKernel singletonCadKernelCreateIfNeeded = Toolkits.Kernel.GetSingletonCadKernelCreateIfNeeded();
-			IKernelPart kernelPart = singletonCadKernelCreateIfNeeded.GetFactory().CreateKernelPart(singletonCadKernelCreateIfNeeded, buffer, bufferSize, EParasolidFormatType.eBinaryFormat);
+			ICadKernel kernel = Toolkits.Kernel.GetSingletonCadKernelCreateIfNeeded();
+			IKernelPart kernelPart = kernel.GetFactory().CreateKernelPart(kernel, buffer, bufferSize, EParasolidFormatType.eBinaryFormat);
 			// The upgraded data is added back only when the kernel could build a part, and the
 			// part is deleted afterwards.
 			if (kernelPart != null)
 			{
-				byte[] array = kernelPart.UpgradeBrepData();
-				inBrepData.AddBrepData(array, array.Length);
+				byte[] upgradedData = kernelPart.UpgradeBrepData();
+				inBrepData.AddBrepData(upgradedData, upgradedData.Length);
 				kernelPart.Delete();
 			}
 		}
